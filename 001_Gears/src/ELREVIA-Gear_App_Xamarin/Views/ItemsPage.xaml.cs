@@ -1,4 +1,5 @@
 using Gears.Models;
+using Gear_form_data = Gears.Models.Gear_form_data;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
@@ -266,7 +267,7 @@ namespace Gears.Views
         {
             if (op2.IsChecked == true)
             {
-                if (op1.IsChecked == false || op3.IsChecked == false)
+                if (op1.IsChecked == false && op3.IsChecked == false)
                 {
                     op1.IsEnabled = true;
                     op2.IsEnabled = true;
@@ -331,7 +332,7 @@ namespace Gears.Views
         {
             if (op3.IsChecked == true)
             {
-                if (op1.IsChecked == false || op2.IsChecked == false)
+                if (op1.IsChecked == false && op2.IsChecked == false)
                 {
                     op1.IsEnabled = true;
                     op2.IsEnabled = true;
@@ -405,7 +406,7 @@ namespace Gears.Views
 
             if (op1.IsChecked == true)
             {
-                if (op2.IsChecked == false || op3.IsChecked == false)
+                if (op2.IsChecked == false && op3.IsChecked == false)
                 {
                     op1.IsEnabled = true;
                     op2.IsEnabled = true;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Gears.Classes;
 using Gears.Models;
 using Gears.Services;
 using Xamarin.Forms;
@@ -33,7 +32,7 @@ namespace Gears.Views
             {
                 teeth_enter.Unfocus();
             };
-            zi_m.Text = "8";
+            zi_m.Text = "";
             zi_m.Text = Data.Zi_m.ToString();
             
             if (Calculator.setPinionTeeth() == 1)

@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Gears.Services;
 using Gears.Models;
+using Gear_form_data = Gears.Models.Gear_form_data;
 
 namespace Gears.Views
 {

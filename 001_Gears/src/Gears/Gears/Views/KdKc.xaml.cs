@@ -4,6 +4,7 @@ using Plugin.InputKit.Shared.Controls;
 using Xamarin.Forms;
 using Gears.Services;
 using Gears.Models;
+using Gear_form_data = Gears.Models.Gear_form_data;
 
 namespace Gears.Views
 {
@@ -75,6 +76,7 @@ namespace Gears.Views
             }
 
             radiogrp.SelectedItemChanged += Radiogrp_SelectedItemChangedAsync;
+            radiogrp.SelectedItemChanged += (s, e) => radiogrp_CheckedChanged(s, radiogrp.SelectedIndex);
             radiogrp.SelectedIndex = 1;
             radiogrp.SelectedIndex = 0;
             Radiogrp_SelectedItemChangedAsync(null, null);

@@ -1,6 +1,7 @@
 using System;
 using Gears.Services;
 using Gears.Models;
+using Gear_form_data = Gears.Models.Gear_form_data;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -25,6 +25,11 @@ namespace Gears.Views {
                 Models.Gear_form_data.Page7.Zi = 0.4;
             }
             this.zi.Text = Models.Data.Zi.ToString();
+            this.zi.TextChanged += delegate {
+                try { Models.Data.Zi = Convert.ToDouble(this.zi.Text); } catch (Exception) { return; }
+                Models.Gear_form_data.Page7.Zi = Models.Data.Zi;
+                this.SpeedReducerType_SelectedItemChanged(null, null);
+            };
             this.SpeedReducerType.SelectedItemChanged += this.SpeedReducerType_SelectedItemChanged;
             this.SpeedReducerType.SelectedIndex = 0;
             this.SpeedReducerType.SelectedIndex = 1;

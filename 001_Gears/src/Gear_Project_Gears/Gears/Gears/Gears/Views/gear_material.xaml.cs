@@ -2,6 +2,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Gears.Models;
+using Gear_form_data = Gears.Models.Gear_form_data;
 
 namespace Gears.Views
 {
