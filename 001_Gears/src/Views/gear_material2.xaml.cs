@@ -54,7 +54,7 @@ namespace Gears.Views
                 Gear_form_data.Page6.Cb = Calculator.RoundOff(Pinion.Cb, precision);
                 cb.Text = Gear.Cb.ToString();
                 HRC.IsVisible = false;
-                cr.IsVisible = false;
+                CR.IsVisible = false;
                 BHN.IsVisible = true;
                 CB.IsVisible = true;
                 slider.IsVisible = false;
@@ -75,7 +75,7 @@ namespace Gears.Views
                     Gear.Cr = 26.5;
                     Gear_form_data.Page6.Cr = 26.5;
                     cr.Text = Calculator.RoundOff(Gear.Cr,precision).ToString();
-                    cr.IsVisible = true;
+                    CR.IsVisible = true;
                 }
             }
             if (Gear.SteelType1 == 3 && Gear.HeatTreatment1 == 3)
@@ -92,7 +92,7 @@ namespace Gears.Views
                 Gear.Cr = 31;
                 Gear_form_data.Page6.Cr = 31;
                 cr.Text = Calculator.RoundOff(Gear.Cr,precision).ToString();
-                cr.IsVisible = true;
+                CR.IsVisible = true;
 
             }
             if (Gear.SteelType1 == 2 && Gear.HeatTreatment1 == 3)
@@ -109,7 +109,7 @@ namespace Gears.Views
                 Gear.Cr = 28;
                 Gear_form_data.Page6.Cr = 28;
                 cr.Text = Calculator.RoundOff(Gear.Cr,precision).ToString();
-                cr.IsVisible = true;
+                CR.IsVisible = true;
             }
             if (Gear.MaterialType1 == 0 || Gear.MaterialType1 == 1)
             {
@@ -120,7 +120,7 @@ namespace Gears.Views
                 Gear_form_data.Page6.Cb = 2;
                 cb.Text = Calculator.RoundOff(Gear.Cb, precision).ToString();
                 HRC.IsVisible = false;
-                cr.IsVisible = false;
+                CR.IsVisible = false;
                 BHN.IsVisible = true;
                 CB.IsVisible = true;
                 slider.IsVisible = false;
@@ -134,7 +134,7 @@ namespace Gears.Views
                 Gear_form_data.Page6.Cb = 2.3;
                 cb.Text = Calculator.RoundOff(Gear.Cb,precision).ToString();
                 HRC.IsVisible = false;
-                cr.IsVisible = false;
+                CR.IsVisible = false;
                 BHN.IsVisible = true;
                 CB.IsVisible = true;
                 slider.IsVisible = false;
@@ -153,7 +153,7 @@ namespace Gears.Views
                 Gear.Cr = 28;
                 Gear_form_data.Page6.Cr = 28;
                 cr.Text = Calculator.RoundOff(Gear.Cr,precision).ToString();
-                cr.IsVisible = true;
+                CR.IsVisible = true;
             }
 
 

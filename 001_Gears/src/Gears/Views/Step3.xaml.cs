@@ -39,7 +39,7 @@ namespace Gears.Views
                 Gear_form_data.Page4.Cb = 2.5;
                 cb.Text = Calculator.RoundOff(Pinion.Cb, precision).ToString();
                 HRC.IsVisible=false;
-                cr.IsVisible=false;
+                CR.IsVisible=false;
                 BHN.IsVisible=true;
                 CB.IsVisible=true;
                 slider.IsVisible = false;
@@ -60,7 +60,7 @@ namespace Gears.Views
                     Pinion.Cr = 26.5;
                     Gear_form_data.Page4.Cr = 26.5;
                     cr.Text = Calculator.RoundOff(Pinion.Cr, precision).ToString();
-                    cr.IsVisible = true;
+                    CR.IsVisible = true;
                 }
             }
             if (Pinion.SteelType1 == 3 && Pinion.HeatTreatment1 == 3)
@@ -77,7 +77,7 @@ namespace Gears.Views
                 Pinion.Cr = 31;
                 Gear_form_data.Page4.Cr = 31;
                 cr.Text = Calculator.RoundOff(Pinion.Cr, precision).ToString();
-                cr.IsVisible = true;
+                CR.IsVisible = true;
             }
             if (Pinion.SteelType1 == 2 && Pinion.HeatTreatment1 == 3)
             {
@@ -93,7 +93,7 @@ namespace Gears.Views
                 Pinion.Cr = 28;
                 Gear_form_data.Page4.Cr = 28;
                 cr.Text = Calculator.RoundOff(Pinion.Cr, precision).ToString();
-                cr.IsVisible = true;
+                CR.IsVisible = true;
             }
             if (Pinion.MaterialType1 == 0 || Pinion.MaterialType1 == 1)
             {
@@ -104,7 +104,7 @@ namespace Gears.Views
                 Gear_form_data.Page4.Cb = 2;
                 cb.Text = Calculator.RoundOff(Pinion.Cb, precision).ToString();
                 HRC.IsVisible = false;
-                cr.IsVisible = false;
+                CR.IsVisible = false;
                 BHN.IsVisible = true;
                 CB.IsVisible = true;
                 slider.IsVisible = false;
@@ -118,7 +118,7 @@ namespace Gears.Views
                 Gear_form_data.Page4.Cb = 2.3;
                 cb.Text = Calculator.RoundOff(Pinion.Cb, precision).ToString();
                 HRC.IsVisible = false;
-                cr.IsVisible = false;
+                CR.IsVisible = false;
                 BHN.IsVisible = true;
                 CB.IsVisible = true;
                 slider.IsVisible = false;
@@ -137,7 +137,7 @@ namespace Gears.Views
                 Pinion.Cr = 28;
                 Gear_form_data.Page4.Cr = 28;
                 cr.Text = Calculator.RoundOff(Pinion.Cr, precision).ToString();
-                cr.IsVisible = true;
+                CR.IsVisible = true;
             }
             Calculator.step3(0);
             life_cycle.Text = Calculator.RoundOff(Pinion.Life_cycle, precision).ToString();
