@@ -14,6 +14,8 @@ namespace Gears.Tests
             Assert.Contains("Gear Type: [2] (*) Spur [3] ( ) Helical", phone.Screen);
             Assert.Contains("<CALCULATE!>", phone.Screen);
             Assert.StartsWith("== Menu ==", phone.Do("menu").Screen);
+            Assert.Contains("[1] Input", phone.Screen);
+            Assert.Contains("[14] Contact Us", phone.Screen);
         }
 
         [Fact]
@@ -221,10 +223,13 @@ namespace Gears.Tests
             Assert.Contains("Step 12", phone.Do("tap proceed").Screen);
         }
 
-        [Fact]
-        public void FormFactor_HelicalShowsVirtualTeeth()
+        [Theory]
+        [InlineData("15", 0)]
+        [InlineData("0.2618", 1)]
+        public void FormFactor_HelicalShowsVirtualTeeth(string helixAngle, int angleUnit)
         {
-            var phone = new Phone(new[] { "pick radiogrp 1", "type helix_angle 15" }.Concat(Phone.ToStep2).ToArray()).Press("PROCEED");
+            var helical = new[] { "pick radiogrp 1", "type helix_angle " + helixAngle, "pick AngleUnith " + angleUnit };
+            var phone = new Phone(helical.Concat(Phone.ToStep2).ToArray()).Press("PROCEED");
             phone.Do("type hrs 20000", "tap proceed", "type sftyfctr 2", "tap proceed", "tap proceed", "type sftyfctr 2", "tap proceed");
             Assert.Contains("Recommended Value falls between 0.2 to 0.6 for helical gears", phone.Screen);
             phone.Do("tap proceed", "tap proceed", "tap proceed");
@@ -246,6 +251,19 @@ namespace Gears.Tests
             Assert.Contains("teeth_num=24", phone.Screen);
             phone.Do("type teeth_enter 20", "tap proceed");
             Assert.Contains("P_TEETH=20", phone.Screen);
+        }
+
+        [Fact]
+        public void TeethIteration_AHardPinionIsCheckedForCrushingAtOnce()
+        {
+            var phone = new Phone(Phone.ToStep2).Press("PROCEED").Do("pick MaterialType 5", "type hrs 20000", "tap proceed",
+                "type sftyfctr 2", "tap proceed", "pick MaterialType 5", "tap proceed", "type sftyfctr 2", "tap proceed",
+                "tap proceed", "tap proceed", "tap proceed", "tap proceed", "tap proceed", "no");
+            Assert.Contains("Results obtained in: iterations=0", phone.Screen);
+            Assert.Contains("Crushing Stress:  crushing_stress=554.227", phone.Screen);
+            Assert.Contains("It is safe in crushing Test", phone.Screen);
+            Assert.DoesNotContain("Bending", phone.Screen);
+            Assert.Contains("Crushing Stress:  crushing_stress=554.227", phone.Do("tap proceed").Screen);
         }
 
         [Fact]

@@ -27,7 +27,6 @@ namespace Gears.Views {
             this.zi.Text = Models.Data.Zi.ToString();
             this.zi.TextChanged += delegate {
                 try { Models.Data.Zi = Convert.ToDouble(this.zi.Text); } catch (Exception) { return; }
-                Models.Gear_form_data.Page7.Zi = Models.Data.Zi;
                 this.SpeedReducerType_SelectedItemChanged(null, null);
             };
             this.SpeedReducerType.SelectedItemChanged += this.SpeedReducerType_SelectedItemChanged;
