@@ -69,7 +69,7 @@ namespace Xamarin.Forms
         public static readonly Easing CubicInOut = new Easing(), SpringIn = new Easing(), SpringOut = new Easing();
     }
 
-    public enum TextAlignment { Start, Center, End }
+    public enum TextAlignment { Start, Center }
 
     [Flags]
     public enum FontAttributes { None, Bold }
