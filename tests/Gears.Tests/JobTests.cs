@@ -273,9 +273,9 @@ namespace Gears.Tests
             Assert.Contains("bending_stress=27.149", phone.Screen);
             Assert.Contains("P_TEETH=24", phone.Screen);
             Assert.Contains("gear_thickness=90.1", phone.Screen);
-            Assert.Contains("teeth_num_gear=72", phone.Screen);
+            Assert.Contains("teeth_num_gear=96", phone.Screen);
             Assert.Contains("diameter_pinion=108.898", phone.Screen);
-            Assert.Contains("diameter_gear=326.694", phone.Screen);
+            Assert.Contains("diameter_gear=435.592", phone.Screen);
         }
 
         [Fact]

@@ -869,9 +869,9 @@ namespace Gears.Services
 			{
 				Data.Teeth_num++;
 			}
-			int Zg = (int)Math.Round(Data.Teeth_num * Data.Ratio);
+			Data.Zg = (int)Math.Round(Data.Teeth_num * Data.Ratio);
 			/* recalculate the centre distance using the new values */
-			Data.CentreDistance = (int)Math.Round((Data.Module1 / 2) * (Data.Teeth_num + Zg));
+			Data.CentreDistance = (int)Math.Round((Data.Module1 / 2) * (Data.Teeth_num + Data.Zg));
 			Data.Pinion_diameter1 = Data.Teeth_num * Data.Module1;
 			Data.Gear_diameter = Data.Zg * Data.Module1;
 		}
