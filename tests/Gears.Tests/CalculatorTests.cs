@@ -90,9 +90,10 @@ namespace Gears.Tests
         }
 
         [Fact]
-        public void Step3_HrcMaterialOfTheGearInLongLife()
+        public void Step3_HrcMaterialOfTheGearInLongLifeAtTheGearsSpeed()
         {
             Data.P_rpm1 = 1440;
+            Data.G_rpm1 = 360;
             Gear.Hrs = 20000;
             Gear.MaterialType1 = 5;
             Gear.HeatTreatment1 = 1;
@@ -102,6 +103,7 @@ namespace Gears.Tests
             Gear.Endurance = 297;
             Gear.Safety_factor = 2;
             Calculator.step3(1);
+            Assert.Equal(4.32e8, Gear.Life_cycle);
             Assert.Equal(0.585, Gear.Kcl1);
             Assert.Equal(0.7, Gear.Kbl1);
             Assert.Equal(1.5, Gear.K_sigma1);

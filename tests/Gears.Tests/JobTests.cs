@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Text.RegularExpressions;
+using Gears.Models;
+using Gears.Models.Gear_form_data;
 using Xunit;
 
 namespace Gears.Tests
@@ -56,13 +59,41 @@ namespace Gears.Tests
         }
 
         [Theory]
-        [InlineData("op1", "prpm 1440", "op2", "grpm 360", "grr=4 ")]
-        [InlineData("op2", "grpm 360", "op3", "grr 4", "Pinion RPM prpm=1440")]
-        public void Input_GivenOtherPairs(string first, string firstValue, string second, string secondValue, string shown)
+        [InlineData("op1", "prpm 1440", "op2", "grpm 360", "grr=4 ", new[] { double.NaN, double.NaN, 4 })]
+        [InlineData("op2", "grpm 360", "op3", "grr 4", "Pinion RPM prpm=1440", new[] { 1440, double.NaN, double.NaN })]
+        [InlineData("op1", "prpm 1440", "op3", "grr 4", "Gear RPM grpm=360", new[] { double.NaN, 360, double.NaN })]
+        public void Input_GivenOtherPairs(string first, string firstValue, string second, string secondValue, string shown, double[] saved)
         {
             var phone = new Phone("type power 10", "tap " + first, "tap " + second, "type " + firstValue, "type " + secondValue, "tap next_icon");
             Assert.Contains(shown, phone.Screen);
             Assert.Contains("p_torque=66314.56", phone.Screen);
+            Assert.Equal(saved, new[] { Page2.P_rpm1, Page2.G_rpm1, Page2.Ratio });
+        }
+
+        [Theory]
+        [InlineData("tap op1|tap op3|type prpm 1440|type grr 4", "Invalid value of power or helix angle.")]
+        [InlineData("pick radiogrp 1|type power 10|tap op1|tap op3|type prpm 1440|type grr 4", "Invalid value of power or helix angle.")]
+        [InlineData("type power 10|tap op1|tap op3|type prpm 1440|type grr abc", "Invalid value of rpm or ratio.")]
+        [InlineData("type power 10|tap op1|tap op3|type prpm 1440", "Invalid value of rpm or ratio.")]
+        [InlineData("type power 10|tap op1|type prpm 1440", "Choose two of Pinion RPM, Gear RPM and Gear Ratio.")]
+        public void Input_AMissingOrInvalidValueIsAnsweredByAnAlert(string commands, string alert)
+        {
+            var phone = new Phone(commands.Split('|')).Do("tap calculate");
+            Assert.StartsWith("[alert] Exception: " + alert, phone.Screen);
+            Assert.Contains("Choose any two of the following:", phone.Do("ok").Screen);
+        }
+
+        [Fact]
+        public void Input_ReopenedKeepsWhatWasGiven()
+        {
+            var phone = new Phone("pick radiogrp 1", "type helix_angle 15", "pick radiogrp2 0", "type power 10", "pick PowerUnit 3",
+                "tap op1", "tap op3", "type prpm 1440", "type grr 4", "tap calculate", "menu", "tap 13", "menu", "tap 1");
+            Assert.Contains("(*) Helical", phone.Screen);
+            Assert.Contains("power=10", phone.Screen);
+            Assert.Contains("PowerUnit=Hourse Power (hp)", phone.Screen);
+            Assert.Contains("(*) 14.5º", phone.Screen);
+            Assert.Contains("helix_angle=15", phone.Screen);
+            Assert.Contains("p_torque=49450.767", phone.Do("tap op1", "tap op3", "tap calculate").Screen);
         }
 
         [Theory]
@@ -89,6 +120,24 @@ namespace Gears.Tests
         }
 
         [Fact]
+        public void Torque_AnInvalidKdKcHidesTheDesignTorqueAndIsAnsweredOnProceed()
+        {
+            var phone = new Phone(Phone.ToStep2).Do("type entry 1.2.3");
+            Assert.DoesNotContain("error:", phone.Screen);
+            Assert.DoesNotContain("d_torque", phone.Screen);
+            Assert.StartsWith("[alert] Exception: Invalid value of higher starting torque or kd*kc.", phone.Press("PROCEED").Screen);
+            Assert.Contains("First of all we need to find the Pinion Torque.", phone.Do("ok").Screen);
+        }
+
+        [Fact]
+        public void Torque_ReopenedKeepsKdKc()
+        {
+            var phone = new Phone(Phone.ToStep2).Do("type entry 1.6").Press("PROCEED").Do("menu", "tap 13", "menu", "tap 2");
+            Assert.Contains("entry=1.6", phone.Screen);
+            Assert.Contains("d_torque=106103.295", phone.Screen);
+        }
+
+        [Fact]
         public void PinionMaterial_GivesItsStrengthsAndBhn()
         {
             var phone = Phone.At("Step 4.1");
@@ -104,6 +153,18 @@ namespace Gears.Tests
         }
 
         [Fact]
+        public void PinionMaterial_MissingHoursAreAnsweredAndReopenedKeepsItsChoices()
+        {
+            var phone = Phone.At("Step 4.1").Do("pick MaterialType 5", "pick HeatTrtmnt 1", "tap proceed");
+            Assert.StartsWith("[alert] Exception: Invalid value of hours or a material property.", phone.Screen);
+            phone.Do("ok", "type hrs 20000", "type yts 999", "tap proceed", "menu", "tap 13", "menu", "tap 3");
+            Assert.Contains("MaterialType=C45", phone.Screen);
+            Assert.Contains("HeatTrtmnt=Hardened", phone.Screen);
+            Assert.Contains("yts=999", phone.Screen);
+            Assert.Contains("hrs=20000", phone.Screen);
+        }
+
+        [Fact]
         public void PinionStresses_HrcSliderAndSafetyFactorGiveSigmaCAndSigmaB()
         {
             var phone = Phone.At("Step 4.1").Do("pick MaterialType 5", "pick HeatTrtmnt 1", "type hrs 20000", "tap proceed");
@@ -115,6 +176,19 @@ namespace Gears.Tests
             Assert.Contains("sigmac=775.125", phone.Do("slide slider 50").Screen);
             Assert.Contains("sigmab=97.02", phone.Do("type sftyfctr 2").Screen);
             Assert.Contains("Gear Material", phone.Do("tap proceed").Screen);
+        }
+
+        [Theory]
+        [InlineData("pick HeatTrtmnt 1", 50, "slider=50 (40..55)")]
+        [InlineData("pick SteelType 3|pick HeatTrtmnt 3", 60, "slider=60 (55..63)")]
+        public void PinionStresses_AskForTheSafetyFactorAndReopenedKeepTheHrc(string treatment, int hrc, string shown)
+        {
+            var phone = Phone.At("Step 4.1").Do("pick MaterialType 5").Do(treatment.Split('|'))
+                .Do("type hrs 20000", "tap proceed", "slide slider " + hrc, "tap proceed");
+            Assert.StartsWith("[alert] Exception: Invalid value of the safety factor.", phone.Screen);
+            phone.Do("ok", "menu", "tap 13", "menu", "tap 4");
+            Assert.Contains(shown, phone.Screen);
+            Assert.Equal(hrc, Pinion.Hrc);
         }
 
         [Fact]
@@ -132,12 +206,46 @@ namespace Gears.Tests
         }
 
         [Fact]
+        public void GearMaterial_AnInvalidValueIsAnsweredAndReopenedKeepsItsChoices()
+        {
+            var phone = Phone.At("Step 4.3").Do("pick MaterialType 4", "type yts abc", "tap proceed");
+            Assert.StartsWith("[alert] Exception: Invalid value of a material property.", phone.Screen);
+            phone.Do("ok", "type yts 333", "tap proceed", "menu", "tap 13", "menu", "tap 5");
+            Assert.Contains("MaterialType=C40", phone.Screen);
+            Assert.Contains("yts=333", phone.Screen);
+            Assert.Contains("hrs=20000", phone.Screen);
+            Assert.Contains("hrs=30000", phone.Do("menu", "tap 3", "type hrs 30000", "tap proceed", "tap proceed").Screen);
+        }
+
+        [Fact]
         public void GearStresses_SafetyFactorGivesSigmaB()
         {
             var phone = Phone.At("Step 4.4");
-            Assert.Contains("sigmac=161.013", phone.Screen);
-            Assert.Contains("sigmab=29.617", phone.Do("type sftyfctr 2").Screen);
+            Assert.Contains("life_cycle=432000000", phone.Screen);
+            Assert.Contains("sigmac=202.863", phone.Screen);
+            Assert.Contains("sigmab=34.549", phone.Do("type sftyfctr 2").Screen);
             Assert.Contains("Centre Distance Calculations", phone.Do("tap proceed").Screen);
+        }
+
+        [Fact]
+        public void GearStresses_KeepTheGearsOwnValues()
+        {
+            var phone = Phone.At("Step 4.3").Do("pick MaterialType 6", "tap proceed", "type sftyfctr 3");
+            foreach (var (name, value) in new[] { ("bhn", Page6.Bhn1), ("cb", Page6.Cb), ("life_cycle", Page6.Life_cycle), ("kbl", Page6.Kbl),
+                ("kcl", Page6.Kcl), ("ksigma", Page6.Ksigma), ("sigmab", Page6.Sigmab), ("sigmac", Page6.Sigmac) })
+                Assert.Matches(" " + name + "=" + Regex.Escape(value.ToString()) + @"\s", phone.Screen);
+        }
+
+        [Fact]
+        public void GearStresses_AskForTheSafetyFactorAndReopenedKeepTheHrcApartFromThePinions()
+        {
+            var phone = Phone.At("Step 4.1").Do("pick MaterialType 5", "pick HeatTrtmnt 1", "type hrs 20000", "tap proceed",
+                "slide slider 50", "type sftyfctr 2", "tap proceed", "pick MaterialType 5", "pick HeatTrtmnt 1", "tap proceed", "type sliderval 45");
+            Assert.Contains("sigmac=" + Page6.Sigmac, phone.Screen);
+            Assert.StartsWith("[alert] Exception: Invalid value of the safety factor.", phone.Do("tap proceed").Screen);
+            phone.Do("ok", "menu", "tap 13", "menu", "tap 6");
+            Assert.Contains("slider=45 (40..55)", phone.Screen);
+            Assert.Contains("slider=50 (40..55)", phone.Do("menu", "tap 4").Screen);
         }
 
         [Fact]
@@ -154,6 +262,15 @@ namespace Gears.Tests
             Assert.Contains("cntrdist=230", phone.Do("type zi 0.5").Screen);
             Assert.Contains("cntrdist=140", phone.Do("pick SpeedReducerType 0").Screen);
             Assert.Contains("Verification of Kd*Kc", phone.Do("tap proceed").Screen);
+        }
+
+        [Fact]
+        public void CentreDistance_ReopenedKeepsZiAndTheKindOfGears()
+        {
+            var phone = Phone.At("Steps 5, 6, 7").Do("type zi 0.5", "pick SpeedReducerType 0", "menu", "tap 13", "menu", "tap 7");
+            Assert.Contains("zi=0.5", phone.Screen);
+            Assert.Contains("(*) Internal Gears", phone.Screen);
+            Assert.Contains("cntrdist=140", phone.Screen);
         }
 
         [Fact]
@@ -179,6 +296,30 @@ namespace Gears.Tests
             Assert.Contains("Combination of Spur gear's quality and peripheral velocity is not Possible", phone.Screen);
             Assert.Contains("Enter kd manually to continue:", phone.Do("type kd_manual abc", "tap proceed").Screen);
             Assert.Contains("New Values", phone.Do("type kd_manual 1.3", "tap proceed").Screen);
+        }
+
+        [Fact]
+        public void KdKc_ReopenedKeepsQualityPositionToothFormAndLoad()
+        {
+            var phone = Phone.At("Step 8.1").Do("slide slider 7", "pick radiogrp 1", "pick toothform 2", "pick phi 2");
+            Assert.Contains("kc=1.225", phone.Screen);
+            phone.Do("menu", "tap 13", "menu", "tap 8");
+            Assert.Contains("slider=7 (6..9)", phone.Screen);
+            Assert.Contains("kd=1.45", phone.Screen);
+            Assert.Contains("(*) Assymetrical", phone.Screen);
+            Assert.Contains("toothform=Straight", phone.Screen);
+            Assert.Contains("phi=High Variations", phone.Screen);
+            Assert.Contains("kc=1.225", phone.Screen);
+        }
+
+        [Fact]
+        public void KdKc_HelicalKeepsTheGearsHardness()
+        {
+            var phone = new Phone(new[] { "pick radiogrp 1", "type helix_angle 15" }.Concat(Phone.ToStep2).ToArray()).Press("PROCEED")
+                .Do("type hrs 20000", "tap proceed", "type sftyfctr 2", "tap proceed", "pick MaterialType 4", "tap proceed", "type sftyfctr 2",
+                    "tap proceed", "tap proceed");
+            Assert.Contains("BHN:  val=375", phone.Screen);
+            Assert.Equal(375, Page8.Bhn);
         }
 
         [Fact]
@@ -223,6 +364,16 @@ namespace Gears.Tests
             Assert.Contains("Step 12", phone.Do("tap proceed").Screen);
         }
 
+        [Fact]
+        public void FormFactor_ReopenedKeepsZpFormAndZim()
+        {
+            var phone = Phone.At("Steps 9, 10, 11").Do("type teeth_num 20", "pick formtype_radio 1", "type ZI_M 12", "menu", "tap 13", "menu", "tap 10");
+            Assert.Contains("teeth_num=20", phone.Screen);
+            Assert.Contains("(*) 20 Degree Involute Stub Teeth", phone.Screen);
+            Assert.Contains("form_factor1=0.401", phone.Screen);
+            Assert.Contains("ZI_M=12", phone.Screen);
+        }
+
         [Theory]
         [InlineData("15", 0)]
         [InlineData("0.2618", 1)]
@@ -244,11 +395,16 @@ namespace Gears.Tests
             Assert.Contains("It is safe in Bending Test", phone.Screen);
             Assert.Contains("zi_m: [2] zi_m=10", phone.Screen);
             Assert.Contains("Assumed value of Number of teeth on pinion is less than New value", phone.Screen);
+            phone.Do("type module_choice 4", "tap continue_loop");
+            Assert.Contains("No. of Iterations iterations=1", phone.Screen);
+            Assert.Contains("<Continue to next Iteration>", phone.Screen);
             phone.Do("tap continue_loop");
             Assert.StartsWith("[alert] Change zp: Would you like to change the value of zp?", phone.Screen);
             phone.Do("yes");
-            Assert.Contains("Final Result obtained in:  iterations=1", phone.Screen);
-            Assert.Contains("teeth_num=24", phone.Screen);
+            Assert.Contains("Final Result obtained in:  iterations=2", phone.Screen);
+            Assert.Contains("centre_distance=270", phone.Screen);
+            Assert.Contains("teeth_num=27", phone.Screen);
+            Assert.Contains("module_choice1=4", phone.Screen);
             phone.Do("type teeth_enter 20", "tap proceed");
             Assert.Contains("P_TEETH=20", phone.Screen);
         }
@@ -270,12 +426,12 @@ namespace Gears.Tests
         public void Result_ShowsTeethThicknessAndDiameters()
         {
             var phone = Phone.At("Result");
-            Assert.Contains("bending_stress=27.149", phone.Screen);
-            Assert.Contains("P_TEETH=24", phone.Screen);
+            Assert.Contains("bending_stress=22.134", phone.Screen);
+            Assert.Contains("P_TEETH=22", phone.Screen);
             Assert.Contains("gear_thickness=90.1", phone.Screen);
-            Assert.Contains("teeth_num_gear=96", phone.Screen);
-            Assert.Contains("diameter_pinion=108.898", phone.Screen);
-            Assert.Contains("diameter_gear=435.592", phone.Screen);
+            Assert.Contains("teeth_num_gear=88", phone.Screen);
+            Assert.Contains("diameter_pinion=110", phone.Screen);
+            Assert.Contains("diameter_gear=440", phone.Screen);
         }
 
         [Fact]

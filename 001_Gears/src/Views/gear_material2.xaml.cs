@@ -49,9 +49,9 @@ namespace Gears.Views
                 Gear.Cb_check = true;
                 Gear.Bhn_check = true;
                 bhn.Text = Calculator.RoundOff(Gear.Bhn,precision).ToString();
-                Gear_form_data.Page6.Bhn1 = Calculator.RoundOff(Pinion.Bhn, precision);
+                Gear_form_data.Page6.Bhn1 = Calculator.RoundOff(Gear.Bhn, precision);
                 Gear.Cb = 2.5;
-                Gear_form_data.Page6.Cb = Calculator.RoundOff(Pinion.Cb, precision);
+                Gear_form_data.Page6.Cb = Calculator.RoundOff(Gear.Cb, precision);
                 cb.Text = Gear.Cb.ToString();
                 HRC.IsVisible = false;
                 CR.IsVisible = false;
@@ -67,7 +67,7 @@ namespace Gears.Views
                     Gear.Bhn_check = false;
                     slider.Maximum = 55;
                     slider.Minimum = 40;
-                    OnSliderValueChanged(slider, new ValueChangedEventArgs(0, 40));
+                    OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(55, Math.Max(40, Gear.Hrc))));
                     BHN.IsVisible = false;
                     CB.IsVisible = false;
                     HRC.IsVisible = true;
@@ -84,7 +84,7 @@ namespace Gears.Views
                 Gear.Bhn_check = false;
                 slider.Maximum = 63;
                 slider.Minimum = 55;
-                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, 55));
+                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(63, Math.Max(55, Gear.Hrc))));
                 BHN.IsVisible = false;
                 CB.IsVisible = false;
                 HRC.IsVisible = true;
@@ -101,7 +101,7 @@ namespace Gears.Views
                 Gear.Bhn_check = false;
                 slider.Maximum = 63;
                 slider.Minimum = 55;
-                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, 55));
+                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(63, Math.Max(55, Gear.Hrc))));
                 BHN.IsVisible = false;
                 CB.IsVisible = false;
                 HRC.IsVisible = true;
@@ -145,7 +145,7 @@ namespace Gears.Views
                 Gear.Bhn_check = false;
                 slider.Maximum = 63;
                 slider.Minimum = 55;
-                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, 55));
+                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(63, Math.Max(55, Gear.Hrc))));
                 BHN.IsVisible = false;
                 CB.IsVisible = false;
                 HRC.IsVisible = true;
@@ -164,12 +164,12 @@ namespace Gears.Views
             ksigma.Text = Calculator.RoundOff(Gear.K_sigma1,precision).ToString(); 
             sigmab.Text = Calculator.RoundOff(Gear.Sigmab,precision).ToString(); 
             sigmac.Text = Calculator.RoundOff(Gear.Sigmac,precision).ToString();
-            Gear_form_data.Page6.Life_cycle = Calculator.RoundOff(Pinion.Life_cycle, precision);
-            Gear_form_data.Page6.Kbl = Calculator.RoundOff(Pinion.Kbl1, precision);
-            Gear_form_data.Page6.Kcl = Calculator.RoundOff(Pinion.Kcl1,precision);
-            Gear_form_data.Page6.Ksigma = Calculator.RoundOff(Pinion.K_sigma1,precision);
-            Gear_form_data.Page6.Sigmab = Calculator.RoundOff(Pinion.Sigmab,precision);
-            Gear_form_data.Page6.Sigmac = Calculator.RoundOff(Pinion.Sigmac,precision);
+            Gear_form_data.Page6.Life_cycle = Calculator.RoundOff(Gear.Life_cycle, precision);
+            Gear_form_data.Page6.Kbl = Calculator.RoundOff(Gear.Kbl1, precision);
+            Gear_form_data.Page6.Kcl = Calculator.RoundOff(Gear.Kcl1,precision);
+            Gear_form_data.Page6.Ksigma = Calculator.RoundOff(Gear.K_sigma1,precision);
+            Gear_form_data.Page6.Sigmab = Calculator.RoundOff(Gear.Sigmab,precision);
+            Gear_form_data.Page6.Sigmac = Calculator.RoundOff(Gear.Sigmac,precision);
         }
 
         public void afterAppearing()
@@ -231,7 +231,7 @@ namespace Gears.Views
                 flag1 = false;
                 Calculator.step3(1);
                 sigmac.Text = Calculator.RoundOff(Gear.Sigmac,precision).ToString();
-                Gear_form_data.Page6.Sigmac = Calculator.RoundOff(Pinion.Sigmac,precision);
+                Gear_form_data.Page6.Sigmac = Calculator.RoundOff(Gear.Sigmac,precision);
                 sliderval.Text = newStep.ToString();
                 flag1 = true;
                 sliderval.IsVisible = true;
@@ -245,11 +245,12 @@ namespace Gears.Views
             {
                 await proceed.ScaleTo(1.1, 150, Easing.CubicInOut);
                 await proceed.ScaleTo(1, 150, Easing.CubicInOut);
-                Gear.Safety_factor = Convert.ToDouble(sftyfctr.Text);
+                Gear.Safety_factor = double.Parse(sftyfctr.Text);
                 await Navigation.PushAsync(new Views.CentreDistance());
             }
             catch (Exception)
             {
+                await DisplayAlert("Exception", "Invalid value of the safety factor.", "Okay");
             }
            
         }
@@ -269,7 +270,7 @@ namespace Gears.Views
             }
             Calculator.step3(1);
             sigmab.Text = Calculator.RoundOff(Gear.Sigmab,precision).ToString();
-            Gear_form_data.Page6.Sigmab = Calculator.RoundOff(Pinion.Sigmab,precision);
+            Gear_form_data.Page6.Sigmab = Calculator.RoundOff(Gear.Sigmab,precision);
         }
 
         private void sliderval_TextChanged(object sender, TextChangedEventArgs e)
@@ -287,7 +288,7 @@ namespace Gears.Views
                 if (num >= slider.Minimum && num <= slider.Maximum)
                 {
                     slider.Value = num;
-                    Gear_form_data.Page4.Hrc = num;
+                    Gear_form_data.Page6.Hrc = num;
                     flag2 = true;
                 }
             }

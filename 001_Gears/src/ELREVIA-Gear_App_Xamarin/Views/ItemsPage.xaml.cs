@@ -21,13 +21,19 @@ namespace Gears.Views
 
             // Fire events to ensure UI update of respective radio group
             radiogrp.SelectedItemChanged += Radiogrp_SelectedItemChangedAsync;
-            radiogrp.SelectedIndex = 1;
-            radiogrp.SelectedIndex = 0;
+            if (Gear_form_data.Page1.Gear_type.Equals(Double.NaN))
+            {
+                radiogrp.SelectedIndex = 1;
+                radiogrp.SelectedIndex = 0;
+            }
             Radiogrp_SelectedItemChangedAsync(null, null);
 
             radiogrp2.SelectedItemChanged += Radiogrp2_SelectedItemChanged;
-            radiogrp2.SelectedIndex = 0;
-            radiogrp2.SelectedIndex = 1;
+            if (Gear_form_data.Page1.P_angle1.Equals(Double.NaN))
+            {
+                radiogrp2.SelectedIndex = 0;
+                radiogrp2.SelectedIndex = 1;
+            }
             Radiogrp2_SelectedItemChanged(null, null);
 
             if (radiogrp.SelectedIndex == 0)
@@ -61,18 +67,24 @@ namespace Gears.Views
             // Fire events to ensure UI update of respective items
             power.Text = "1";
             power.Text = "2";
-            power.Text = "";
+            power.Text = Gear_form_data.Page1.Pwr.Equals(Double.NaN) ? "" : Gear_form_data.Page1.Pwr.ToString();
             helix_angle.Text = "1";
             helix_angle.Text = "2";
-            helix_angle.Text = "";
+            helix_angle.Text = Gear_form_data.Page1.H_angle1.Equals(Double.NaN) ? "" : Gear_form_data.Page1.H_angle1.ToString();
 
-            PowerUnit.SelectedItem = "KiloWatt (kW)";
-            PowerUnit.SelectedIndex = 0;
-            PowerUnit.SelectedIndex = 1;
+            if (Gear_form_data.Page1.Pwr_unit.Equals(Double.NaN))
+            {
+                PowerUnit.SelectedItem = "KiloWatt (kW)";
+                PowerUnit.SelectedIndex = 0;
+                PowerUnit.SelectedIndex = 1;
+            }
 
-            AngleUnith.SelectedItem = "Degrees";
-            AngleUnith.SelectedIndex = 1;
-            AngleUnith.SelectedIndex = 0;
+            if (Gear_form_data.Page1.Hangle_unit.Equals(Double.NaN))
+            {
+                AngleUnith.SelectedItem = "Degrees";
+                AngleUnith.SelectedIndex = 1;
+                AngleUnith.SelectedIndex = 0;
+            }
         }
 
         private void Radiogrp2_SelectedItemChanged(object sender, EventArgs e)
@@ -171,38 +183,56 @@ namespace Gears.Views
         {
             try
             {
-                Gear_form_data.Page1.Pwr = Convert.ToDouble(power.Text);
-                Gear_form_data.Page1.H_angle1 = Convert.ToDouble(helix_angle.Text);
+                Gear_form_data.Page1.Pwr = double.Parse(power.Text);
+                if (Data.Gear_type == 1)
+                {
+                    Gear_form_data.Page1.H_angle1 = double.Parse(helix_angle.Text);
+                }
             }
             catch (Exception)
             {
+                await DisplayAlert("Exception", "Invalid value of power or helix angle.", "Okay");
+                return;
             }
-            if (op1.IsChecked && op2.IsChecked)
+            try
             {
-                Data.Page1_nav_check = 0;
-                Data.P_rpm1 = Convert.ToDouble(prpm.Text);
-                Data.G_rpm1 = Convert.ToDouble(grpm.Text);
-                Gear_form_data.Page1.P_rpm1 = Convert.ToDouble(prpm.Text);
-                Gear_form_data.Page1.G_rpm1 = Convert.ToDouble(grpm.Text);
-                Data.Ratio = Data.P_rpm1 / Data.G_rpm1;
+                if (op1.IsChecked && op2.IsChecked)
+                {
+                    Data.Page1_nav_check = 0;
+                    Data.P_rpm1 = double.Parse(prpm.Text);
+                    Data.G_rpm1 = double.Parse(grpm.Text);
+                    Gear_form_data.Page1.P_rpm1 = Convert.ToDouble(prpm.Text);
+                    Gear_form_data.Page1.G_rpm1 = Convert.ToDouble(grpm.Text);
+                    Data.Ratio = Data.P_rpm1 / Data.G_rpm1;
+                }
+                else if (op1.IsChecked && op3.IsChecked)
+                {
+                    Data.P_rpm1 = double.Parse(prpm.Text);
+                    Data.Ratio = double.Parse(grr.Text);
+                    Gear_form_data.Page1.P_rpm1 = Convert.ToDouble(prpm.Text);
+                    Gear_form_data.Page1.Ratio = Convert.ToDouble(grr.Text);
+                    Data.Page1_nav_check = 1;
+                    Data.G_rpm1 = Data.P_rpm1 / Data.Ratio;
+                }
+                else if (op2.IsChecked && op3.IsChecked)
+                {
+                    Data.G_rpm1 = double.Parse(grpm.Text);
+                    Data.Ratio = double.Parse(grr.Text);
+                    Gear_form_data.Page1.G_rpm1 = Convert.ToDouble(grpm.Text);
+                    Gear_form_data.Page1.Ratio = Convert.ToDouble(grr.Text);
+                    Data.Page1_nav_check = 2;
+                    Data.P_rpm1 = Data.G_rpm1 * Data.Ratio;
+                }
+                else
+                {
+                    await DisplayAlert("Exception", "Choose two of Pinion RPM, Gear RPM and Gear Ratio.", "Okay");
+                    return;
+                }
             }
-            else if (op1.IsChecked && op3.IsChecked)
+            catch (Exception)
             {
-                Data.P_rpm1 = Convert.ToDouble(prpm.Text);
-                Data.Ratio = Convert.ToDouble(grr.Text);
-                Gear_form_data.Page1.P_rpm1 = Convert.ToDouble(prpm.Text);
-                Gear_form_data.Page1.Ratio = Convert.ToDouble(grr.Text);
-                Data.Page1_nav_check = 1;
-                Data.G_rpm1 = Data.P_rpm1 / Data.Ratio;
-            }
-            else if (op2.IsChecked && op3.IsChecked)
-            {
-                Data.G_rpm1 = Convert.ToDouble(grpm.Text);
-                Data.Ratio = Convert.ToDouble(grr.Text);
-                Gear_form_data.Page1.G_rpm1 = Convert.ToDouble(grpm.Text);
-                Gear_form_data.Page1.Ratio = Convert.ToDouble(grr.Text);
-                Data.Page1_nav_check = 2;
-                Data.P_rpm1 = Data.G_rpm1 * Data.Ratio;
+                await DisplayAlert("Exception", "Invalid value of rpm or ratio.", "Okay");
+                return;
             }
             try
             {

@@ -74,6 +74,7 @@ namespace Gears.Views
             while (decision)
             {
                 Calculator.setFormFactor();
+                Calculator.setModule();
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     if (Data.Teeth_num < Data.Newzp)
@@ -105,7 +106,6 @@ namespace Gears.Views
                     Console.WriteLine("Thread '{0}' aborted.",
                         Thread.CurrentThread.Name);
                 }
-                Calculator.setModule();
                 counter++;
                 decision = (Calculator.setPinionTeeth() == 0) ? true : false;
                 Device.BeginInvokeOnMainThread(() =>
@@ -113,11 +113,11 @@ namespace Gears.Views
                     iterations.Text = counter.ToString();
                     itr.IsVisible = true;
                 });
-                Data.Teeth_num = (int)Data.Newzp;
                 if (Data.Teeth_num == (int)Data.Newzp)
                 {
                     decision = false;
                 }
+                Data.Teeth_num = (int)Data.Newzp;
             }
             Device.BeginInvokeOnMainThread(async () =>
             {
@@ -138,6 +138,7 @@ namespace Gears.Views
             try
             {
                 Data.Module1 = Convert.ToDouble(module_choice.Text);
+                module_choice1.Text = module_choice.Text;
             }
             catch (Exception)
             {

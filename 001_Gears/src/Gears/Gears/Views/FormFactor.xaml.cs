@@ -37,12 +37,14 @@ namespace Gears.Views
             catch (Exception) { }
             if (Models.Data.P_angle1.CompareTo((Math.PI) * 20 / 180) == 0)
             {
+                int form = formtype_radio.SelectedIndex;
                 formtype_radio.IsVisible = true;
                 formtype_radio.SelectedIndex = 1;
                 formtype_radio.SelectedIndex = 0;
                 formtype_radio.SelectedItemChanged += Formtype_radio_SelectedItemChanged;
                 formtype_radio.SelectedIndex = 1;
                 formtype_radio.SelectedIndex = 0;
+                formtype_radio.SelectedIndex = form;
                 Formtype_radio_SelectedItemChanged(null, null);
 
             }
@@ -65,8 +67,10 @@ namespace Gears.Views
                 vteeth.IsVisible = true;
 
             }
+            string zi_m = ZI_M.Text;
             ZI_M.Text = "12";
             ZI_M.Text = "10";
+            ZI_M.Text = zi_m;
 
             temp = (int)Math.Round(2 * Models.Data.CentreDistance / (Models.Data.Module1 * (1 + Models.Data.Ratio)));
             Set_Zp_Relative();
@@ -192,6 +196,7 @@ namespace Gears.Views
             try
             {
                 Models.Data.Teeth_num = Convert.ToInt32(teeth_num.Text);
+                Models.Gear_form_data.Page9.Zp = Models.Data.Teeth_num;
                 Set_Zp_Relative();
             }
             catch (Exception) { }

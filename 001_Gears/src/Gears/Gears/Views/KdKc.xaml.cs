@@ -27,8 +27,11 @@ namespace Gears.Views
             {
                 zi.Unfocus();
             };
-            phi.SelectedIndex = 1;
-            phi.SelectedIndex = 0;
+            if (Gear_form_data.Page8.Load_type.Equals(double.NaN))
+            {
+                phi.SelectedIndex = 1;
+                phi.SelectedIndex = 0;
+            }
             proceed.BackgroundColor = Color.FromHex("#6ba3ff");
             Data.B = Data.CentreDistance * Data.Zi;
             Gear_form_data.Page8.B = Data.CentreDistance * Data.Zi;
@@ -43,8 +46,10 @@ namespace Gears.Views
             slider.MinimumTrackColor = Color.Green;
             slider.MaximumTrackColor = Color.FromRgb(211, 211, 211);
             slider.ThumbColor = Color.Green;
+            double quality = slider.Value;
             slider.Value = 8;
             slider.Value = 6;
+            slider.Value = quality;
             if (Data.Gear_type == 0)
             {
                 if (Data.Pinion_velocity1.CompareTo(0) == 0)
@@ -75,16 +80,24 @@ namespace Gears.Views
                 recommendation.Text = "Values between 0.2 to 0.6 are recommended for Helical Gears.";
             }
 
+            double tooth_form = Gear_form_data.Page8.Tooth_form;
             radiogrp.SelectedItemChanged += Radiogrp_SelectedItemChangedAsync;
             radiogrp.SelectedItemChanged += (s, e) => radiogrp_CheckedChanged(s, radiogrp.SelectedIndex);
-            radiogrp.SelectedIndex = 1;
-            radiogrp.SelectedIndex = 0;
+            if (Gear_form_data.Page8.Spur_position.Equals(double.NaN))
+            {
+                radiogrp.SelectedIndex = 1;
+                radiogrp.SelectedIndex = 0;
+            }
             Radiogrp_SelectedItemChangedAsync(null, null);
 
             toothform.ItemsSource = new[] { "Helical (Helix angle < 20)", "Herringbone (Helix angle < 20)", "Straight" };
             toothform.SelectedIndex = 1;
             toothform.SelectedIndex = 0;
             toothform.SelectedItem = "Helical (Helix angle < 20)";
+            if (!tooth_form.Equals(double.NaN))
+            {
+                toothform.SelectedIndex = (int)tooth_form;
+            }
         }
 
         private async void Radiogrp_SelectedItemChangedAsync(object sender, EventArgs e)
@@ -227,13 +240,13 @@ namespace Gears.Views
                     {
                         bhn.Text = "BHN: ";
                         val.Text = Calculator.RoundOff(Gear.Bhn, precision).ToString();
-                        Gear_form_data.Page8.Bhn = Calculator.RoundOff(Pinion.Bhn, precision);
+                        Gear_form_data.Page8.Bhn = Calculator.RoundOff(Gear.Bhn, precision);
                     }
                     else
                     {
                         bhn.Text = "HRC: ";
                         val.Text = Calculator.RoundOff(Gear.Hrc, precision).ToString();
-                        Gear_form_data.Page8.Hrc = Calculator.RoundOff(Pinion.Hrc, precision);
+                        Gear_form_data.Page8.Hrc = Calculator.RoundOff(Gear.Hrc, precision);
                     }
                     BHN.IsVisible = true;
                     pv.Text = Calculator.RoundOff(Data.Pinion_velocity1, precision).ToString();

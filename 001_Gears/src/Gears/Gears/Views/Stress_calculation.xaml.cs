@@ -15,12 +15,22 @@ namespace Gears.Views
             MaterialType.SelectedIndexChanged += MaterialType_SelectedIndexChanged;
             SteelType.SelectedIndexChanged += SteelType_SelectedIndexChanged;
             HeatTrtmnt.SelectedIndexChanged += HeatTrtmnt_SelectedIndexChanged;
-            MaterialType.SelectedItem = "C.I Grade 20";
+            if (Models.Gear_form_data.Page3.MaterialType1.Equals(double.NaN))
+            {
+                MaterialType.SelectedItem = "C.I Grade 20";
+            }
             MaterialType_SelectedIndexChanged(MaterialType, new ValueChangedEventArgs(0, 0));
-            SteelType.SelectedItem = "Forged steel";
+            if (Models.Gear_form_data.Page3.SteelType1.Equals(double.NaN))
+            {
+                SteelType.SelectedItem = "Forged steel";
+            }
             SteelType_SelectedIndexChanged(SteelType, new ValueChangedEventArgs(0, 0));
-            HeatTrtmnt.SelectedItem = "Normalised";
+            if (Models.Gear_form_data.Page3.HeatTreatment1.Equals(double.NaN))
+            {
+                HeatTrtmnt.SelectedItem = "Normalised";
+            }
             HeatTrtmnt_SelectedIndexChanged(HeatTrtmnt, new ValueChangedEventArgs(0, 0));
+            this.afterAppearing();
         }
         public void afterAppearing()
         {
@@ -326,7 +336,7 @@ namespace Gears.Views
                 Models.Pinion.Elasticity = Convert.ToDouble(this.elstcty.Text);
                 Models.Pinion.Endurance = Convert.ToDouble(this.endrns.Text);
                 Models.Pinion.Bhn = Convert.ToDouble(this.bhn.Text);
-                Models.Pinion.Hrs = Convert.ToDouble(this.hrs.Text);
+                Models.Pinion.Hrs = double.Parse(this.hrs.Text);
                 Models.Gear_form_data.Page3.Yield_tensile_strength1 = Convert.ToDouble(this.yts.Text);
                 Models.Gear_form_data.Page3.Ultimate_tensile_strength1 = Convert.ToDouble(this.uts.Text);
                 Models.Gear_form_data.Page3.Crushing_strength1 = Convert.ToDouble(this.crsh.Text);
@@ -338,6 +348,7 @@ namespace Gears.Views
             }
             catch(Exception)
             {
+                await DisplayAlert("Exception", "Invalid value of hours or a material property.", "Okay");
             }
         }
     }

@@ -30,17 +30,17 @@ namespace Gears.Views
 			{
 				case 0:
 					grr.Text = Calculator.RoundOff(Data.Ratio, precision).ToString();
-					Gear_form_data.Page2.P_rpm1 = Convert.ToDouble(prpm.Text);
+					Gear_form_data.Page2.Ratio = Convert.ToDouble(grr.Text);
 					gear_reduce.IsVisible = true;
 					break;
 				case 1:
 					grpm.Text = Calculator.RoundOff(Data.G_rpm1, precision).ToString();
-					Gear_form_data.Page2.P_rpm1 = Convert.ToDouble(grpm.Text);
+					Gear_form_data.Page2.G_rpm1 = Convert.ToDouble(grpm.Text);
 					gear_rpm.IsVisible = true;
 					break;
 				case 2:
 					prpm.Text = Calculator.RoundOff(Data.P_rpm1, precision).ToString();
-					Gear_form_data.Page2.P_rpm1 = Convert.ToDouble(grpm.Text);
+					Gear_form_data.Page2.P_rpm1 = Convert.ToDouble(prpm.Text);
 					pinion_rpm.IsVisible = true;
 					break;
 			}
@@ -51,7 +51,7 @@ namespace Gears.Views
 			entry.TextChanged += Entry_TextChanged;
 
 			entry.Text = "1";
-			entry.Text = "1.4";
+			entry.Text = Gear_form_data.Page2.Kd_kc.Equals(Double.NaN) ? "1.4" : Gear_form_data.Page2.Kd_kc.ToString();
 			//Output Label
 			ans = new Label
 			{
@@ -127,7 +127,9 @@ namespace Gears.Views
 				await Navigation.PushAsync(new Stress_calculation(), true);
 			}
 			catch (Exception)
-			{ }
+			{
+				await DisplayAlert("Exception", "Invalid value of higher starting torque or kd*kc.", "Okay");
+			}
 		}
 
 		private void Entry_TextChanged(object sender, TextChangedEventArgs e)
@@ -140,17 +142,25 @@ namespace Gears.Views
 				d_torque.IsVisible = false;
 				return;
 			}
-			else if (e.NewTextValue[0] == '.')
+			try
 			{
-				Data.Kd_kc = Convert.ToDouble("0" + e.NewTextValue);
+				if (e.NewTextValue[0] == '.')
+				{
+					Data.Kd_kc = Convert.ToDouble("0" + e.NewTextValue);
+				}
+				else if (e.NewTextValue[e.NewTextValue.Length - 1] == '.')
+				{
+					Data.Kd_kc = Convert.ToDouble(e.NewTextValue + "0");
+				}
+				else
+				{
+					Data.Kd_kc = Convert.ToDouble(e.NewTextValue);
+				}
 			}
-			else if (e.NewTextValue[e.NewTextValue.Length - 1] == '.')
+			catch (FormatException)
 			{
-				Data.Kd_kc = Convert.ToDouble(e.NewTextValue + "0");
-			}
-			else
-			{
-				Data.Kd_kc = Convert.ToDouble(e.NewTextValue);
+				d_torque.IsVisible = false;
+				return;
 			}
 
 			Calculator.step2();

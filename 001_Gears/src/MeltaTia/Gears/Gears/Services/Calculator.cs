@@ -89,7 +89,7 @@ namespace Gears.Services
 			}
 			else
 			{
-				Gear.Life_cycle = Data.P_rpm1 * Gear.Hrs * 60;
+				Gear.Life_cycle = Data.G_rpm1 * Gear.Hrs * 60;
 				Gear.Kcl1 = Math.Pow(Math.Pow(10, 7) / Gear.Life_cycle, 1D / 6);
 				Gear.Kbl1 = Math.Pow(Math.Pow(10, 7) / Gear.Life_cycle, 1.0 / 9);
 				Gear.K_sigma1 = 1.2;

@@ -16,22 +16,25 @@ namespace Gears.Views {
             this.zi.Completed += delegate { this.zi.Unfocus(); };
             this.proceed.BackgroundColor = Color.FromHex("#6ba3ff");
             if (Models.Data.Gear_type == 0) {
-                Models.Data.Zi = 0.34;
-                Models.Gear_form_data.Page7.Zi = 0.34;
+                Models.Data.Zi = Models.Gear_form_data.Page7.Zi.Equals(double.NaN) ? 0.34 : Models.Gear_form_data.Page7.Zi;
+                Models.Gear_form_data.Page7.Zi = Models.Data.Zi;
                 this.zi_label.Text = "Width Ratio (Zi) - Recommended Value is 0.34 for spur gears";
             } else {
                 this.zi_label.Text = "Width Ratio (Zi) - Recommended Value falls between 0.2 to 0.6 for helical gears";
-                Models.Data.Zi = 0.4;
-                Models.Gear_form_data.Page7.Zi = 0.4;
+                Models.Data.Zi = Models.Gear_form_data.Page7.Zi.Equals(double.NaN) ? 0.4 : Models.Gear_form_data.Page7.Zi;
+                Models.Gear_form_data.Page7.Zi = Models.Data.Zi;
             }
             this.zi.Text = Models.Data.Zi.ToString();
             this.zi.TextChanged += delegate {
                 try { Models.Data.Zi = Convert.ToDouble(this.zi.Text); } catch (Exception) { return; }
+                Models.Gear_form_data.Page7.Zi = Models.Data.Zi;
                 this.SpeedReducerType_SelectedItemChanged(null, null);
             };
             this.SpeedReducerType.SelectedItemChanged += this.SpeedReducerType_SelectedItemChanged;
-            this.SpeedReducerType.SelectedIndex = 0;
-            this.SpeedReducerType.SelectedIndex = 1;
+            if (Models.Gear_form_data.Page7.SpeedReducer_type.Equals(double.NaN)) {
+                this.SpeedReducerType.SelectedIndex = 0;
+                this.SpeedReducerType.SelectedIndex = 1;
+            }
             this.SpeedReducerType_SelectedItemChanged(null, null);
         }
         

@@ -14,17 +14,27 @@ namespace Gears.Views
         {
             InitializeComponent();
             afterAppearing();
-            hrs.Text = Pinion.Hrs.ToString();
             proceed.BackgroundColor = Color.FromHex("#6ba3ff");
             MaterialType.SelectedIndexChanged += MaterialType_SelectedIndexChanged;
             SteelType.SelectedIndexChanged += SteelType_SelectedIndexChanged;
             HeatTrtmnt.SelectedIndexChanged += HeatTrtmnt_SelectedIndexChanged;
-            MaterialType.SelectedItem = "C.I Grade 20";
+            if (Gear_form_data.Page5.MaterialType1.Equals(double.NaN))
+            {
+                MaterialType.SelectedItem = "C.I Grade 20";
+            }
             MaterialType_SelectedIndexChanged(MaterialType, new ValueChangedEventArgs(0,0));
-            SteelType.SelectedItem = "Forged steel";
+            if (Gear_form_data.Page5.SteelType1.Equals(double.NaN))
+            {
+                SteelType.SelectedItem = "Forged steel";
+            }
             SteelType_SelectedIndexChanged(SteelType, new ValueChangedEventArgs(0,0));
-            HeatTrtmnt.SelectedItem = "Normalised";
+            if (Gear_form_data.Page5.HeatTreatment1.Equals(double.NaN))
+            {
+                HeatTrtmnt.SelectedItem = "Normalised";
+            }
             HeatTrtmnt_SelectedIndexChanged(HeatTrtmnt, new ValueChangedEventArgs(0,0));
+            afterAppearing();
+            hrs.Text = Pinion.Hrs.ToString();
         }
 
         public void afterAppearing()
@@ -313,7 +323,10 @@ namespace Gears.Views
                 Gear_form_data.Page5.Hrs1 = Convert.ToDouble(hrs.Text);
                 await Navigation.PushAsync(new gear_material2(),true);
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                await DisplayAlert("Exception", "Invalid value of a material property.", "Okay");
+            }
         }
     }
 }
