@@ -67,7 +67,7 @@ namespace Gears.Views
                     Gear.Bhn_check = false;
                     slider.Maximum = 55;
                     slider.Minimum = 40;
-                    OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(55, Math.Max(40, Gear.Hrc))));
+                    OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(slider.Maximum, Math.Max(slider.Minimum, Gear.Hrc))));
                     BHN.IsVisible = false;
                     CB.IsVisible = false;
                     HRC.IsVisible = true;
@@ -84,7 +84,7 @@ namespace Gears.Views
                 Gear.Bhn_check = false;
                 slider.Maximum = 63;
                 slider.Minimum = 55;
-                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(63, Math.Max(55, Gear.Hrc))));
+                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(slider.Maximum, Math.Max(slider.Minimum, Gear.Hrc))));
                 BHN.IsVisible = false;
                 CB.IsVisible = false;
                 HRC.IsVisible = true;
@@ -101,7 +101,7 @@ namespace Gears.Views
                 Gear.Bhn_check = false;
                 slider.Maximum = 63;
                 slider.Minimum = 55;
-                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(63, Math.Max(55, Gear.Hrc))));
+                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(slider.Maximum, Math.Max(slider.Minimum, Gear.Hrc))));
                 BHN.IsVisible = false;
                 CB.IsVisible = false;
                 HRC.IsVisible = true;
@@ -145,7 +145,7 @@ namespace Gears.Views
                 Gear.Bhn_check = false;
                 slider.Maximum = 63;
                 slider.Minimum = 55;
-                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(63, Math.Max(55, Gear.Hrc))));
+                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(slider.Maximum, Math.Max(slider.Minimum, Gear.Hrc))));
                 BHN.IsVisible = false;
                 CB.IsVisible = false;
                 HRC.IsVisible = true;

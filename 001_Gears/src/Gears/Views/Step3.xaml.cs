@@ -52,7 +52,7 @@ namespace Gears.Views
                     Pinion.Bhn_check = false;
                     slider.Maximum = 55;
                     slider.Minimum = 40;
-                    OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(55, Math.Max(40, Pinion.Hrc))));
+                    OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(slider.Maximum, Math.Max(slider.Minimum, Pinion.Hrc))));
                     BHN.IsVisible = false;
                     CB.IsVisible = false;
                     HRC.IsVisible = true;
@@ -69,7 +69,7 @@ namespace Gears.Views
                 Pinion.Bhn_check = false;
                 slider.Maximum = 63;
                 slider.Minimum = 55;
-                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(63, Math.Max(55, Pinion.Hrc))));
+                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(slider.Maximum, Math.Max(slider.Minimum, Pinion.Hrc))));
                 BHN.IsVisible = false;
                 CB.IsVisible = false;
                 HRC.IsVisible = true;
@@ -85,7 +85,7 @@ namespace Gears.Views
                 Pinion.Bhn_check = false;
                 slider.Maximum = 63;
                 slider.Minimum = 55;
-                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(63, Math.Max(55, Pinion.Hrc))));
+                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(slider.Maximum, Math.Max(slider.Minimum, Pinion.Hrc))));
                 BHN.IsVisible = false;
                 CB.IsVisible = false;
                 HRC.IsVisible = true;
@@ -129,7 +129,7 @@ namespace Gears.Views
                 Pinion.Bhn_check = false;
                 slider.Maximum = 63;
                 slider.Minimum = 55;
-                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(63, Math.Max(55, Pinion.Hrc))));
+                OnSliderValueChanged(slider, new ValueChangedEventArgs(0, Math.Min(slider.Maximum, Math.Max(slider.Minimum, Pinion.Hrc))));
                 BHN.IsVisible = false;
                 CB.IsVisible = false;
                 HRC.IsVisible = true;
