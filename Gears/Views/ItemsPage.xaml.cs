@@ -90,7 +90,7 @@ namespace Gears.Views
         private void Radiogrp2_SelectedItemChanged(object sender, EventArgs e)
         {
             Gear_form_data.Page1.P_angle1 = radiogrp2.SelectedIndex;
-            Data.P_angle1 = radiogrp2.SelectedIndex == 0 ? 0.2530727415391778 : 0.3490658503988659;
+            Data.P_angle1 = radiogrp2.SelectedIndex == 0 ? Math.PI * 14.5 / 180 : Math.PI * 20 / 180;
         }
 
         private async void Radiogrp_SelectedItemChangedAsync(object sender, EventArgs e)
@@ -116,7 +116,7 @@ namespace Gears.Views
         private void PowerUnit_SelectedIndexChanged(object sender, EventArgs e)
         {
             Gear_form_data.Page1.Pwr_unit = PowerUnit.SelectedIndex;
-            set_poewr_unit();
+            set_power_unit();
         }
 
         private void AngleUnith_SelectedIndexChanged(object sender, EventArgs e)
@@ -152,10 +152,10 @@ namespace Gears.Views
 
         private void Power_TextChanged(object sender, TextChangedEventArgs e)
         {
-            set_poewr_unit();
+            set_power_unit();
         }
 
-        void set_poewr_unit()
+        void set_power_unit()
         {
             try
             {
