@@ -5,7 +5,7 @@ namespace Gears.Views {
     using Plugin.InputKit.Shared.Controls;
     
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class CentreDistance : Xamarin.Forms.ContentPage {
+    public partial class CentreDistance : ContentPage {
         private readonly int kalpha_precision = 2;
 
         private readonly int precision = 3;
@@ -38,7 +38,7 @@ namespace Gears.Views {
             this.SpeedReducerType_SelectedItemChanged(null, null);
         }
         
-        private void SpeedReducerType_SelectedItemChanged(object sender, System.EventArgs e) {
+        private void SpeedReducerType_SelectedItemChanged(object sender, EventArgs e) {
             Models.Data.SpeedReducer = this.SpeedReducerType.SelectedIndex;
             Models.Gear_form_data.Page7.SpeedReducer_type = this.SpeedReducerType.SelectedIndex;
             Services.Calculator.step4();
@@ -53,14 +53,14 @@ namespace Gears.Views {
             Models.Gear_form_data.Page7.Eeq1 = Services.Calculator.RoundOff(Models.Data.Eeq, this.precision);
             Models.Gear_form_data.Page7.Min_sigmac = Services.Calculator.RoundOff(Models.Data.MinSigmaC, this.precision);
             Models.Gear_form_data.Page7.Design_torque = Services.Calculator.RoundOff(Models.Data.Design_torque, this.precision);
-            Models.Gear_form_data.Page7.Centre_distance = (int)Services.Calculator.RoundOff(Models.Data.CentreDistance, this.precision);
+            Models.Gear_form_data.Page7.Centre_distance = Services.Calculator.RoundOff(Models.Data.CentreDistance, this.precision);
             Models.Gear_form_data.Page7.Pinion_diameter = Services.Calculator.RoundOff(Models.Data.Pinion_diameter1, this.precision);
             Models.Gear_form_data.Page7.Pinion_velocity = Services.Calculator.RoundOff(Models.Data.Pinion_velocity1, this.precision);
         }
         
         public void afterAppearing() {
             if (!Models.Gear_form_data.Page7.SpeedReducer_type.Equals(double.NaN)) {
-                this.SpeedReducerType.SelectedIndex = ((int)(Models.Gear_form_data.Page7.SpeedReducer_type));
+                this.SpeedReducerType.SelectedIndex = (int)Models.Gear_form_data.Page7.SpeedReducer_type;
             }
             if (!Models.Gear_form_data.Page7.Zi.Equals(double.NaN)) {
                 this.zi.Text = Models.Gear_form_data.Page7.Zi.ToString();
@@ -88,10 +88,10 @@ namespace Gears.Views {
             }
         }
         
-        private async void submit_ClickedAsync(object sender, System.EventArgs e) {
+        private async void submit_ClickedAsync(object sender, EventArgs e) {
             try {
-                await this.proceed.ScaleTo(1.10, (uint)150, Easing.CubicInOut);
-                await this.proceed.ScaleTo(1, (uint)150, Easing.CubicInOut);
+                await this.proceed.ScaleTo(1.10, 150, Easing.CubicInOut);
+                await this.proceed.ScaleTo(1, 150, Easing.CubicInOut);
                 await this.Navigation.PushAsync(new KdKc(), true);
             }
             catch (Exception) {

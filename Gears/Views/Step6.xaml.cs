@@ -91,7 +91,7 @@ namespace Gears.Views
 
                 try
                 {
-                    Thread.Sleep(-1);
+                    Thread.Sleep(Timeout.Infinite);
                 }
                 catch (ThreadInterruptedException)
                 {
