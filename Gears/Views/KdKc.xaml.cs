@@ -277,9 +277,8 @@ namespace Gears.Views
                     Data.Kd = Convert.ToDouble(kd_manual.Text);
                     Gear_form_data.Page8.Kd = Convert.ToDouble(kd_manual.Text);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex.Message;
                     return;
                 }
             }
@@ -289,9 +288,8 @@ namespace Gears.Views
                 await proceed.ScaleTo(1, 150, Easing.CubicInOut);
                 await Navigation.PushAsync(new Step6(), true);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                _ = ex.Message;
             }
         }
 
@@ -304,9 +302,8 @@ namespace Gears.Views
                 {
                     v = Convert.ToInt32(e.NewTextValue);
                 }
-                catch (FormatException ex)
+                catch (FormatException)
                 {
-                    _ = ex.Message;
                     return;
                 }
                 if (v >= slider.Minimum && v <= slider.Maximum)
@@ -356,9 +353,8 @@ namespace Gears.Views
                 r.Text = Calculator.RoundOff(Data.R, precision).ToString();
                 Gear_form_data.Page8.Zi = Calculator.RoundOff(Data.Zi, precision);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                _ = ex.Message;
             }
         }
         void phi_SelectedIndexChanged(object sender, EventArgs e)
