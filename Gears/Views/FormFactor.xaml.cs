@@ -10,7 +10,7 @@ namespace Gears.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FormFactor : ContentPage
     {
-        int temp;
+        int calculated_zp;
         int precision = 3;
         public FormFactor()
         {
@@ -72,7 +72,7 @@ namespace Gears.Views
             ZI_M.Text = "10";
             ZI_M.Text = zi_m;
 
-            temp = (int)Math.Round(2 * Models.Data.CentreDistance / (Models.Data.Module1 * (1 + Models.Data.Ratio)));
+            calculated_zp = (int)Math.Round(2 * Models.Data.CentreDistance / (Models.Data.Module1 * (1 + Models.Data.Ratio)));
             Set_Zp_Relative();
         }
 
@@ -129,7 +129,7 @@ namespace Gears.Views
             if (!Models.Gear_form_data.Page9.Zp_calculated.Equals(double.NaN))
             {
                 zp_calculated.Text = Models.Gear_form_data.Page9.Zp_calculated.ToString();
-                temp = (int)Convert.ToDouble(zp_calculated.Text);
+                calculated_zp = (int)Convert.ToDouble(zp_calculated.Text);
                 Set_Zp_Relative();
             }
         }
@@ -166,7 +166,7 @@ namespace Gears.Views
             SIGMA_BY.Text = Services.Calculator.RoundOff(Models.Data.Sigmaby, precision).ToString();
             moduleList.Text = "Modules availble: " + Models.Data.Module_choice[0] + ", " + Models.Data.Module_choice[1] + ", " + Models.Data.Module_choice[2];
             module_choice.Text = Models.Data.Module_choice[0].ToString();
-            temp = (int)Math.Round(2 * Models.Data.CentreDistance / (Models.Data.Module1 * (1 + Models.Data.Ratio)));
+            calculated_zp = (int)Math.Round(2 * Models.Data.CentreDistance / (Models.Data.Module1 * (1 + Models.Data.Ratio)));
             Set_Zp_Relative();
             Models.Gear_form_data.Page9.MinSigma_by = Services.Calculator.RoundOff(Models.Data.Sigmaby, precision);
             Models.Gear_form_data.Page9.Module = Models.Data.Module_choice[0];
@@ -175,12 +175,12 @@ namespace Gears.Views
 
         public void Set_Zp_Relative()
         {
-            zp_calculated.Text = temp.ToString();
-            if (Models.Data.Teeth_num.CompareTo(temp) < 0)
+            zp_calculated.Text = calculated_zp.ToString();
+            if (Models.Data.Teeth_num.CompareTo(calculated_zp) < 0)
             {
                 zp_relative.Text = "Assumed number of teeth is less than the calculated number of teeth.";
             }
-            else if (Models.Data.Teeth_num.CompareTo(temp) > 0)
+            else if (Models.Data.Teeth_num.CompareTo(calculated_zp) > 0)
             {
                 zp_relative.Text = "Assumed number of teeth is greater than the calculated number of teeth.";
             }
@@ -188,7 +188,7 @@ namespace Gears.Views
             {
                 zp_relative.Text = "Assumed number of teeth and the calculated number of teeth are equal.";
             }
-            Models.Gear_form_data.Page9.Zp_calculated = temp;
+            Models.Gear_form_data.Page9.Zp_calculated = calculated_zp;
         }
 
         private void teeth_num_TextChanged(object sender, TextChangedEventArgs e)
