@@ -24,12 +24,8 @@ namespace Gears.Views
             slider.MinimumTrackColor = Color.Green;
             slider.MaximumTrackColor = Color.FromRgb(211, 211, 211);
             slider.ThumbColor = Color.Green;
-            if ((Pinion.MaterialType1>=6
-                && Pinion.MaterialType1<=11
-                || Pinion.SteelType1==2)
-                && Pinion.HeatTreatment1!=3
-                ||
-                (Pinion.MaterialType1==4 || Pinion.MaterialType1==5) && Pinion.HeatTreatment1==0)
+            if ((((Pinion.MaterialType1 >= 6 && Pinion.MaterialType1 <= 11) || Pinion.SteelType1 == 2) && Pinion.HeatTreatment1 != 3)
+                || ((Pinion.MaterialType1 == 4 || Pinion.MaterialType1 == 5) && Pinion.HeatTreatment1 == 0))
             {
                 Pinion.Cb_check = true;
                 Pinion.Bhn_check = true;
@@ -215,7 +211,7 @@ namespace Gears.Views
                 Calculator.step3(0);
                 sigmac.Text = Calculator.RoundOff(Pinion.Sigmac, precision).ToString();
                 Gear_form_data.Page4.Sigmac = Calculator.RoundOff(Pinion.Sigmac, precision);
-                flag1 = false; sliderval.Text = "" + newStep; flag1 = true;
+                flag1 = false; sliderval.Text = newStep.ToString(); flag1 = true;
                 sliderval.IsVisible = true;
             }
         }
