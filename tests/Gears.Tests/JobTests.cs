@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Gears.Tests
 {
-    // One test a job of shared/JOBS.md, each driving the console device like a user from the start.
+    // One test for each thing the app offers a user, each driving the console device like a user from the start.
     public class JobTests
     {
         [Fact]
